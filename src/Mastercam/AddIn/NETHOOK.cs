@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 
 using SyncScrollTree;
-using Mastercam.Controller;
 
 
 namespace Mastercam.AddIn

@@ -1,0 +1,76 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using Mastercam.AddIn;
+using Xunit;
+
+namespace CD_Compare.Tests
+{
+    public class ConfigurationTests
+    {
+        /// <summary>
+        /// As at a new start of the add-in: the shared configuration is read again on first use.
+        /// </summary>
+        private static void Restart()
+        {
+            typeof(CConfigData).GetField("_theConfigData", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+        }
+
+        /// <summary>
+        /// Opens the configuration dialog, picks colour for the page's back colour, then presses
+        /// button (btnOK or btnCancel).
+        /// </summary>
+        private static CConfig PickPageBackColor(Color colour, string button)
+        {
+            var cfg = new CConfig();
+            cfg.Show();
+            Ui.Field<ColorDialog>(cfg, "colorDialog").Color = colour;
+            Ui.Answering(() => Ui.Click(cfg, "buttonPageBackColor"), f => f.DialogResult = DialogResult.OK);
+            Assert.Equal(colour.ToArgb(), Ui.Field<Label>(cfg, "label_PageColor").BackColor.ToArgb());
+            Ui.Click(cfg, button);
+            return cfg;
+        }
+
+        private static Color PageNodeBackColor()
+        {
+            var node = new TreeNode();
+            frmCD_Compare.NodeColor.SetNodeColor(node, frmCD_Compare.NodeColor.TreeNodeType.PAGE);
+            return node.BackColor;
+        }
+
+        [Fact]
+        public void J11_OkSavesTheColoursForNodesNowAndAfterARestart()
+        {
+            Ui.OpenMainWindow().Close();
+            File.Delete(CConfigData.GetCConfigData().ConfigFileName);
+            Restart();
+            Assert.Equal(Color.LightSkyBlue.ToArgb(), PageNodeBackColor().ToArgb());
+
+            Assert.True(PickPageBackColor(Color.Green, "btnOK").IsDisposed);
+            Assert.True(File.Exists(CConfigData.GetCConfigData().ConfigFileName));
+            Assert.Equal(Color.Green.ToArgb(), PageNodeBackColor().ToArgb());
+            Restart();
+            Assert.Equal(Color.Green.ToArgb(), PageNodeBackColor().ToArgb());
+            var again = new CConfig();
+            again.Show();
+            Assert.Equal(Color.Green.ToArgb(), Ui.Field<Label>(again, "label_PageColor").BackColor.ToArgb());
+            again.Dispose();
+
+            PickPageBackColor(Color.Orange, "btnCancel");
+            Restart();
+            Assert.Equal(Color.Green.ToArgb(), PageNodeBackColor().ToArgb());
+        }
+
+        [Fact]
+        public void J11_HelpAsksTheViewerForTheDialogsTopic()
+        {
+            Ui.OpenMainWindow().Close();
+            var cfg = new CConfig();
+            cfg.Show();
+            Assert.EndsWith("McCHooks.CHM topic 4011\n", Ui.StdErr(() => Ui.Click(cfg, "btnHelp")));
+            cfg.Dispose();
+        }
+    }
+}
