@@ -1,8 +1,10 @@
 using System;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using System.Xml.Serialization;
 using Mastercam.AddIn;
 using Xunit;
 
@@ -71,6 +73,32 @@ namespace CD_Compare.Tests
             cfg.Show();
             Assert.EndsWith("McCHooks.CHM topic 4011\n", Ui.StdErr(() => Ui.Click(cfg, "btnHelp")));
             cfg.Dispose();
+        }
+    
+        [Fact]
+        public void J16_ResourceLoggingInTheFileSwitchesTheNativeLogOnBeforeEachDefinitionIsWritten()
+        {
+            var frm = Ui.OpenMainWindow();
+            string file = CConfigData.GetCConfigData().ConfigFileName, log = Path.Combine(Path.GetTempPath(), "CDC_log.txt");
+            Directory.CreateDirectory(Path.GetDirectoryName(file));
+            using (var writer = new StreamWriter(file))
+                new XmlSerializer(typeof(CConfigData)).Serialize(writer, new CConfigData { ResourceLogging = true });
+            File.Delete(log);
+            Restart();
+            try
+            {
+                Assert.True(Ui.Load(frm, "Generic_Mill_B.mcam-control", "Left"));
+                string[] calls = File.ReadAllLines(log);
+                int enabled = Array.IndexOf(calls, "EnableLog(1)");
+                Assert.True(enabled >= 0 && calls.Skip(enabled).Any(c => c.StartsWith("CreateXMLFile(")));
+            }
+            finally
+            {
+                MastercamInterop.EnableLog(false);
+                File.Delete(file);
+                Restart();
+                frm.Close();
+            }
         }
     }
 }

@@ -1277,11 +1277,12 @@ namespace Mastercam.AddIn
 			if (this.treeView_Left.Nodes.Count > 0)
 			{
 				// The root is collapsed and re-expanded with the handlers detached, so neither
-				// step is mirrored into the other pane.
+				// step is mirrored into the other pane. Collapse(false) closes the nodes below the
+				// root as well, as Collapse() does on .NET but not under Mono.
 				this.treeView_Left.BeginUpdate();
 				//suspend 'TreeView_Expand' while collapsing
 				this.treeView_Left.AfterCollapse -= new TreeViewEventHandler(this.TreeView_AfterCollapse);
-				treeView_Left.Nodes[0].Collapse();
+				treeView_Left.Nodes[0].Collapse(false);
 				this.treeView_Left.AfterCollapse += new TreeViewEventHandler(this.TreeView_AfterCollapse);
 				//restore 'TreeView_Expand' after tree collapsed
 				//now re-expand the 'MachinePage' node to mimic Mastercam behavior
@@ -1296,7 +1297,7 @@ namespace Mastercam.AddIn
 				this.treeView_Right.BeginUpdate();
 				//suspend 'TreeView_Expand' while collapsing
 				this.treeView_Right.AfterCollapse -= new TreeViewEventHandler(this.TreeView_AfterCollapse);
-				treeView_Right.Nodes[0].Collapse();
+				treeView_Right.Nodes[0].Collapse(false);
 				this.treeView_Right.AfterCollapse += new TreeViewEventHandler(this.TreeView_AfterCollapse);
 				//restore 'TreeView_Expand' after tree collapsed
 				//now re-expand the 'MachinePage' node to mimic Mastercam behavior
