@@ -51,7 +51,7 @@ namespace Mastercam.AddIn
             this.lvwCDefList.Location = new System.Drawing.Point(12, 12);
             this.lvwCDefList.MultiSelect = false;
             this.lvwCDefList.Name = "lvwCDefList";
-            this.lvwCDefList.Size = new System.Drawing.Size(360, 150);
+            this.lvwCDefList.Size = new System.Drawing.Size(480, 150);
             this.lvwCDefList.TabIndex = 0;
             this.lvwCDefList.UseCompatibleStateImageBehavior = false;
             this.lvwCDefList.View = System.Windows.Forms.View.Details;
@@ -63,13 +63,13 @@ namespace Mastercam.AddIn
             // 
             // colPost
             // 
-            this.colPost.Width = 240;
+            this.colPost.Width = 360;
             // 
             // btnOK
             // 
             this.btnOK.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
             this.btnOK.Enabled = false;
-            this.btnOK.Location = new System.Drawing.Point(216, 172);
+            this.btnOK.Location = new System.Drawing.Point(336, 172);
             this.btnOK.Name = "btnOK";
             this.btnOK.Size = new System.Drawing.Size(75, 25);
             this.btnOK.TabIndex = 1;
@@ -80,7 +80,7 @@ namespace Mastercam.AddIn
             // 
             this.btnCancel.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
             this.btnCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
-            this.btnCancel.Location = new System.Drawing.Point(297, 172);
+            this.btnCancel.Location = new System.Drawing.Point(417, 172);
             this.btnCancel.Name = "btnCancel";
             this.btnCancel.Size = new System.Drawing.Size(75, 25);
             this.btnCancel.TabIndex = 2;
@@ -90,7 +90,7 @@ namespace Mastercam.AddIn
             // 
             this.AcceptButton = this.btnOK;
             this.CancelButton = this.btnCancel;
-            this.ClientSize = new System.Drawing.Size(384, 209);
+            this.ClientSize = new System.Drawing.Size(504, 209);
             this.Controls.Add(this.lvwCDefList);
             this.Controls.Add(this.btnOK);
             this.Controls.Add(this.btnCancel);
