@@ -21,8 +21,7 @@ namespace Mastercam.App.Types
 {
     public enum MCamReturn
     {
-        NoErrors,
-        ErrorOccurred
+        NoErrors
     }
 }
 
@@ -74,10 +73,11 @@ namespace Mastercam.IO
 
 namespace Mastercam.IO.Types
 {
+    /// <summary>
+    /// The add-in logs its errors as severity 2.
+    /// </summary>
     public enum MessageSeverityType
     {
-        Information = 0,
-        Warning = 1,
         Error = 2
     }
 }

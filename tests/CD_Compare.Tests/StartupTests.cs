@@ -14,7 +14,7 @@ namespace CD_Compare.Tests
         public void J1_RunOpensTheMainWindowWithItsStringsAndFreesThemAfter()
         {
             string title = null, folder = null;
-            MCamReturn result = MCamReturn.ErrorOccurred;
+            MCamReturn? result = null;
             Ui.Answering(() => result = new NETHOOK().Run(0), f =>
             {
                 title = f.Text;

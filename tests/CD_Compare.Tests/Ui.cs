@@ -104,7 +104,9 @@ namespace CD_Compare.Tests
                 try { action(); }
                 finally { dup2(saved, 2); close(saved); }
             }
-            return File.ReadAllText(file);
+            string text = File.ReadAllText(file);
+            File.Delete(file);
+            return text;
         }
 
         public static object Call(object target, string method, params object[] args)
