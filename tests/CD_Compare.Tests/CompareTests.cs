@@ -105,14 +105,14 @@ namespace CD_Compare.Tests
             Assert.Equal("NONE", Text(frm, "tbxPSTName_Left"));
             Assert.Equal("No", Node(frm.treeView_Left, "Files", "Output comments").Nodes[0].Text);
 
-            // The type last loaded is preselected; Cancel loads nothing.
-            int selected = -1;
+            // Only the first row of the type last loaded is preselected; Cancel loads nothing.
+            int[] selected = null;
             Ui.Answering(() => Assert.False(Ui.Load(frm, "Generic_Mill_A.mcam-control", "Right")), f =>
             {
-                selected = Ui.Field<ListView>(f, "lvwCDefList").SelectedIndices[0];
+                selected = Ui.Field<ListView>(f, "lvwCDefList").SelectedIndices.Cast<int>().ToArray();
                 Ui.Click(f, "btnCancel");
             });
-            Assert.Equal(0, selected);
+            Assert.Equal(new[] { 0 }, selected);
             Assert.False(frm.treeView_Right.theCDef.isLoaded);
             frm.Close();
         }
@@ -209,6 +209,7 @@ namespace CD_Compare.Tests
         {
             var frm = LoadPair(0, "Generic_Mill_B.mcam-control");
             Ui.Click(frm, "btnDoCompare");
+            Ui.Click(frm, "btnGoNextDiff");
             Ui.Click(frm, "btnShowAllDiff");
 
             foreach (string[] item in new[] { new[] { "Files", "NC file extension" }, new[] { "Tolerances", "Arc tolerance" }, new[] { "Arcs", "Arc output" } })

@@ -21,18 +21,29 @@ namespace CD_Compare.Tests
         }
 
         /// <summary>
-        /// Opens the configuration dialog, picks colour for the page's back colour, then presses
-        /// button (btnOK or btnCancel).
+        /// Opens the configuration dialog from frm's Settings menu, picks colour for the page's
+        /// back colour, then presses button (btnOK or btnCancel).
         /// </summary>
-        private static CConfig PickPageBackColor(Color colour, string button)
+        private static void PickPageBackColor(frmCD_Compare frm, Color colour, string button)
         {
-            var cfg = new CConfig();
-            cfg.Show();
-            Ui.Field<ColorDialog>(cfg, "colorDialog").Color = colour;
-            Ui.Answering(() => Ui.Click(cfg, "buttonPageBackColor"), f => f.DialogResult = DialogResult.OK);
-            Assert.Equal(colour.ToArgb(), Ui.Field<Label>(cfg, "label_PageColor").BackColor.ToArgb());
-            Ui.Click(cfg, button);
-            return cfg;
+            int preview = 0;
+            Ui.Answering(() => Ui.Click(frm, "configurationToolStripMenuItem"), f =>
+            {
+                if (!(f is CConfig))
+                {
+                    f.DialogResult = DialogResult.OK;
+                    return;
+                }
+                // Runs once this tick is over, so that the timer can answer the colour dialog.
+                f.BeginInvoke((Action)(() =>
+                {
+                    Ui.Field<ColorDialog>(f, "colorDialog").Color = colour;
+                    Ui.Click(f, "buttonPageBackColor");
+                    preview = Ui.Field<Label>(f, "label_PageColor").BackColor.ToArgb();
+                    Ui.Click(f, button);
+                }));
+            });
+            Assert.Equal(colour.ToArgb(), preview);
         }
 
         private static Color PageNodeBackColor()
@@ -45,12 +56,13 @@ namespace CD_Compare.Tests
         [Fact]
         public void J11_OkSavesTheColoursForNodesNowAndAfterARestart()
         {
-            Ui.OpenMainWindow().Close();
+            var frm = Ui.OpenMainWindow();
             File.Delete(CConfigData.GetCConfigData().ConfigFileName);
             Restart();
             Assert.Equal(Color.LightSkyBlue.ToArgb(), PageNodeBackColor().ToArgb());
 
-            Assert.True(PickPageBackColor(Color.Green, "btnOK").IsDisposed);
+            PickPageBackColor(frm, Color.Green, "btnOK");
+            Assert.True(frm.Enabled);
             Assert.True(File.Exists(CConfigData.GetCConfigData().ConfigFileName));
             Assert.Equal(Color.Green.ToArgb(), PageNodeBackColor().ToArgb());
             Restart();
@@ -60,9 +72,10 @@ namespace CD_Compare.Tests
             Assert.Equal(Color.Green.ToArgb(), Ui.Field<Label>(again, "label_PageColor").BackColor.ToArgb());
             again.Dispose();
 
-            PickPageBackColor(Color.Orange, "btnCancel");
+            PickPageBackColor(frm, Color.Orange, "btnCancel");
             Restart();
             Assert.Equal(Color.Green.ToArgb(), PageNodeBackColor().ToArgb());
+            frm.Close();
         }
 
         [Fact]

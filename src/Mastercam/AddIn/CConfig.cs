@@ -334,8 +334,8 @@ namespace Mastercam.AddIn
         private void btnOK_Click(object sender, System.EventArgs e) {
 
 			bool results = SaveConfig();
-			// The form is disposed whether or not the save succeeded.
-			Dispose();
+			// The form is closed whether or not the save succeeded.
+			Close();
 		}
 
 		/// <summary>

@@ -112,14 +112,15 @@ namespace Mastercam.AddIn
             {
                 DataSet ds = new DataSet();
                 ds.ReadXml(listFile);
+                bool preselected = false;
                 foreach (DataRow row in ds.Tables["CD"].Rows)
                 {
                     ListViewItem lvi = new ListViewItem(row["CD_TypeName"].ToString());
                     lvi.SubItems.Add(row["PST"].ToString());
                     lvi.Tag = Convert.ToInt32(row["CD_Type"]);
                     this.lvwCDefList.Items.Add(lvi);
-                    if ((int)lvi.Tag == selectedCDType && this.lvwCDefList.SelectedItems.Count == 0)
-                        lvi.Selected = true;
+                    if ((int)lvi.Tag == selectedCDType && !preselected)
+                        lvi.Selected = preselected = true;
                 }
             }
             catch (Exception ex)

@@ -1346,8 +1346,9 @@ namespace Mastercam.AddIn
 				ShowDiffNodes(tNodeLeft, tNodeRight);	
 				diffNodes.listIndex--;
 			}
-			// by setting 'listIndex' to '1' when we collapse all -- will type select in the proper direction.
+			// by setting 'listIndex' to '1' with no direction -- the next step goes on from the first difference.
 			diffNodes.listIndex= 1;
+			diffNodes.diffDirection = direction.NONE;
 		}
 
 		/// <summary>
