@@ -22,8 +22,8 @@ namespace SyncScrollTree {
             // read below.
             base.WndProc(ref m);
             if (m.Msg == 0x115 || m.Msg == 0x114) {
-                //WM_HSCROLL || WM_VSCROLL
-                RaiseScrollEvent(m.HWnd, m.Msg);
+                //WM_HSCROLL || WM_VSCROLL, raised with the bar they move
+                RaiseScrollEvent(m.HWnd, m.Msg == 0x114 ? NativeMethods.SB_HORZ : NativeMethods.SB_VERT);
             }
             // These pass -1 as the bar. Since -1 is not SB_HORZ, the vertical bar is read and the
             // receiving tree scrolls vertically.
@@ -40,9 +40,9 @@ namespace SyncScrollTree {
 
         protected override void OnKeyDown(KeyEventArgs e) {
             base.OnKeyDown(e);
-            // Raised after the base has handled the key, so a keyboard move of the selection is
-            // mirrored with the updated position.
-            RaiseScrollEvent(this.Handle, NativeMethods.SB_VERT);
+            // Raised once the key message has been handled, after the tree itself has moved the
+            // selection and scrolled, so the move is mirrored with the updated position.
+            BeginInvoke(new MethodInvoker(() => RaiseScrollEvent(this.Handle, NativeMethods.SB_VERT)));
         }
 
         private Point GetTreeViewScrollPos(IntPtr handle) {
@@ -99,6 +99,11 @@ namespace SyncScrollTree {
             if (e.ScrollBarOrientation == NativeMethods.SB_HORZ) {
                 //Get the current setting                
                 NativeMethods.GetScrollInfo(this.Handle, NativeMethods.SB_HORZ, ref tmp);
+
+                //As below, an unchanged position is not set again, so that the two trees do not
+                //hand the same position back and forth.
+                if (tmp.nPos == si.nPos)
+                    return;
 
                 //Set it to the new value
                 error = NativeMethods.SetScrollInfo(this.Handle.ToInt32(), NativeMethods.SB_HORZ, ref si, true);
@@ -176,16 +181,16 @@ namespace SyncScrollTree {
         public int ScrollBarOrientation { get; set; }
 
         /// <summary>
-        /// Compares against the WM_HSCROLL and WM_VSCROLL message values, which WndProc passes as
-        /// the orientation. The values 0, 1 and -1 all read as "UnKnown!".
+        /// Compares against SB_HORZ and SB_VERT, which WndProc passes as the orientation. The -1
+        /// passed for the wheel and SBM_SETSCROLLINFO reads as "UnKnown!".
         /// </summary>
         public string ScrollBarName {
             get {
                 string nameLabel = "UnKnown!";
-                if (ScrollBarOrientation == 0x114) {
+                if (ScrollBarOrientation == MyScrollTree.NativeMethods.SB_HORZ) {
                     nameLabel = "SB_HORZ";
                 }
-                if (ScrollBarOrientation == 0x115) {
+                if (ScrollBarOrientation == MyScrollTree.NativeMethods.SB_VERT) {
                     nameLabel = "SB_VERT";
                 }
                 return nameLabel;

@@ -161,6 +161,37 @@ namespace CD_Compare.Tests
         }
 
         [Fact]
+        public void J5_PagesAndItemsOnlyTheLeftHasDoNotStopTheCompare()
+        {
+            var frm = Ui.OpenMainWindow();
+            Assert.True(Ui.Load(frm, "Generic_Mill_B.mcam-control", "Left"));
+            // Files is missing before any match, Chordal deviation after a matched value; only
+            // Full circles differs. The second compare follows a reload.
+            string right = Definition("PAGE Tolerances\nITEM Arc tolerance = 0.002\nPAGE Arcs\nITEM Arc output = R\nITEM Full circles = Yes\n");
+            for (int compare = 0; compare < 2; compare++)
+            {
+                Assert.True(Ui.Load(frm, right, "Right"));
+                Ui.Click(frm, "btnDoCompare");
+                Assert.Equal("1 differences found", Text(frm, "statusLabel_Left"));
+            }
+            // Tolerances and Arcs are missing after a differing value.
+            string files = Definition("PAGE Files\nITEM NC file extension = .TAP\nITEM Output comments = No\n");
+            Assert.True(Ui.Load(frm, files, "Right"));
+            Ui.Click(frm, "btnDoCompare");
+            Assert.EndsWith("differences found", Text(frm, "statusLabel_Left"));
+            frm.Close();
+            File.Delete(right);
+            File.Delete(files);
+        }
+
+        private static string Definition(string pages)
+        {
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".mcam-control");
+            File.WriteAllText(file, "DEFINITION 0 NONE\n" + pages);
+            return file;
+        }
+
+        [Fact]
         public void J5_DefinitionsOfDifferentTypesAreNotCompared()
         {
             var frm = Ui.OpenMainWindow();

@@ -1,9 +1,11 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using Mastercam.AddIn;
 using Mastercam.App.Types;
+using SyncScrollTree;
 using Xunit;
 
 namespace CD_Compare.Tests
@@ -77,8 +79,21 @@ namespace CD_Compare.Tests
             int bar = -2;
             frm.treeView_Left.Scroll += (s, e) => bar = e.ScrollBarOrientation;
             Ui.Call(frm.treeView_Left, "OnKeyDown", new KeyEventArgs(Keys.Down));
+            Application.DoEvents();
             Assert.Equal(1, bar);
+
+            // The scroll bar: the left tree's horizontal position goes to the right tree's.
+            var info = new ScrollInfoStruct { cbSize = Marshal.SizeOf(typeof(ScrollInfoStruct)), fMask = 0x17, nMax = 100, nPage = 10, nPos = 7 };
+            SetScrollInfo(frm.treeView_Left.Handle.ToInt32(), 0, ref info, true);
+            Ui.Call(frm.treeView_Left, "WndProc", Message.Create(frm.treeView_Left.Handle, 0x114, IntPtr.Zero, IntPtr.Zero));
+            Assert.Equal(0, bar);
+            Assert.Equal(7, GetScrollPos(frm.treeView_Right.Handle.ToInt32(), 0));
             frm.Close();
         }
+
+        [DllImport("user32.dll")]
+        private static extern int SetScrollInfo(int hWnd, int n, ref ScrollInfoStruct info, bool redraw);
+        [DllImport("user32.dll")]
+        private static extern int GetScrollPos(int hWnd, int nBar);
     }
 }

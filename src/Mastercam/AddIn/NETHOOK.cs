@@ -28,6 +28,7 @@ namespace Mastercam.AddIn
                     {
                     }
                 }
+                frm.Dispose();
             }
             catch (Exception e)
             {

@@ -592,8 +592,8 @@ namespace Mastercam.AddIn
 					thisCDef.PSTname     = ds.Tables["CD"].Rows[0]["PST"].ToString();
 					SelectedCDType       = thisCDef.CDType;	
 				}
-				catch
-				{ thisCDef = null;}
+				catch (System.Exception exc)
+				{ ErrorLoadingTreeViewMessage(strXMLFileName, exc.Message); thisCDef = null;}
 				//-------------------------------------------------
 			}
 			return thisCDef;
@@ -665,8 +665,8 @@ namespace Mastercam.AddIn
 					thisCDef.ControlFilename     = strControlFile;
 					SelectedCDType       = thisCDef.CDType;	
 				}
-				catch
-				{ thisCDef = null;}
+				catch (System.Exception exc)
+				{ ErrorLoadingTreeViewMessage(strXMLFileName, exc.Message); thisCDef = null;}
 			}
 			return thisCDef;
 		}
@@ -809,6 +809,7 @@ namespace Mastercam.AddIn
 			// reload of one or both trees occur.
 			CollapseAllNodes();       
 			this.TextDiff               = false;
+			this.lastFoundNode          = new TreeNode();
 
 			if (treeView_Left.theCDef.isLoaded || treeView_Right.theCDef.isLoaded)
 				{
@@ -895,6 +896,7 @@ namespace Mastercam.AddIn
 		{
 			 frmAbout fAbout = new frmAbout();
 			 fAbout.ShowDialog();
+			 fAbout.Dispose();
 		}
 		#endregion
 
@@ -1642,9 +1644,11 @@ namespace Mastercam.AddIn
 				{
 					// An unmatched item is not compared with anything at its own path. Its
 					// parent's first child is compared with the first child of the most recently
-					// matched right node. lastFoundNode keeps that node across calls and across
-					// compares.
-					CompareNodeText(tNodePageItem_L.Parent, lastFoundNode);
+					// matched right node, which lastFoundNode keeps across calls until the next
+					// load. Nothing is compared where that node has no first child (no match yet,
+					// or a matched value) or where the parent is the root (an unmatched page).
+					if (lastFoundNode.FirstNode != null && tNodePageItem_L.Parent.Parent != null)
+						CompareNodeText(tNodePageItem_L.Parent, lastFoundNode);
 				}
 				else
 					lastFoundNode = tNodeMatch;
@@ -2058,7 +2062,7 @@ namespace Mastercam.AddIn
 				Color c = Color.Red;
 				System.Windows.Forms.ControlPaint.DrawBorder
 					(e.Graphics,
-					 e.ClipRectangle,
+					 b.ClientRectangle,
 					 c, borderW, ButtonBorderStyle.Solid,
 					 c, borderW, ButtonBorderStyle.Solid,
 					 c, borderW, ButtonBorderStyle.Solid,
