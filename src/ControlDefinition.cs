@@ -74,17 +74,17 @@ public class ControlDefinition {
         get {
             switch (this.CDType) {
                 case 0:
-                    return ResMgrCDC.GetResStr(1284);
+                    return ResMgrCDC.GetResStr(ResMgrCDC.IdsCtrlTypeMill);
                 case 1:
-                    return ResMgrCDC.GetResStr(1285);
+                    return ResMgrCDC.GetResStr(ResMgrCDC.IdsCtrlTypeRouter);
                 case 2:
-                    return ResMgrCDC.GetResStr(1286);
+                    return ResMgrCDC.GetResStr(ResMgrCDC.IdsCtrlTypeLathe);
                 case 3:
-                    return ResMgrCDC.GetResStr(1287);
+                    return ResMgrCDC.GetResStr(ResMgrCDC.IdsCtrlTypeWire);
                 case 4:
-                    return ResMgrCDC.GetResStr(1288);
+                    return ResMgrCDC.GetResStr(ResMgrCDC.IdsCtrlTypeMillTurn);
                 default:
-                    return ResMgrCDC.GetResStr(1283);
+                    return ResMgrCDC.GetResStr(ResMgrCDC.IdsCtrlTypeUnknown);
             }
         }
         set { }

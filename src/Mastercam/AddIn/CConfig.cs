@@ -47,14 +47,14 @@ namespace Mastercam.AddIn
             this.InitializeComponent();
             // Set after InitializeComponent, because the ApplyResources calls there would
             // otherwise replace these localized texts.
-            this.Text = ResMgrCDC.GetResStr(1461);
-            this.label_PageColor.Text = ResMgrCDC.GetResStr(1463);
-            this.label_PageItemColor.Text = ResMgrCDC.GetResStr(1464);
-            this.label_DataColor.Text = ResMgrCDC.GetResStr(1465);
-            this.label_DataHighlightColor.Text = ResMgrCDC.GetResStr(1466);
-            this.label_Colors.Text = ResMgrCDC.GetResStr(1462);
-            this.label1.Text = ResMgrCDC.GetResStr(1467);
-            this.label2.Text = ResMgrCDC.GetResStr(1468);
+            this.Text = ResMgrCDC.GetResStr(ResMgrCDC.IdsCfgTitle);
+            this.label_PageColor.Text = ResMgrCDC.GetResStr(ResMgrCDC.IdsCfgPage);
+            this.label_PageItemColor.Text = ResMgrCDC.GetResStr(ResMgrCDC.IdsCfgItemPage);
+            this.label_DataColor.Text = ResMgrCDC.GetResStr(ResMgrCDC.IdsCfgData);
+            this.label_DataHighlightColor.Text = ResMgrCDC.GetResStr(ResMgrCDC.IdsCfgDatahighlight);
+            this.label_Colors.Text = ResMgrCDC.GetResStr(ResMgrCDC.IdsCfgInfo);
+            this.label1.Text = ResMgrCDC.GetResStr(ResMgrCDC.IdsCfgForecolor);
+            this.label2.Text = ResMgrCDC.GetResStr(ResMgrCDC.IdsCfgBackcolor);
         }
 
 
@@ -358,9 +358,9 @@ namespace Mastercam.AddIn
             try {
                 MastercamInterop.GetCurrentMCDir(currentMCPath);
             } catch (DllNotFoundException) {
-                MastercamInterop.ReportFatalChookDllProblem(1445);
+                MastercamInterop.ReportFatalChookDllProblem(ResMgrCDC.IdsErrorDllNotFound);
             } catch (EntryPointNotFoundException) {
-                MastercamInterop.ReportFatalChookDllProblem(1444);
+                MastercamInterop.ReportFatalChookDllProblem(ResMgrCDC.IdsErrorDLLEntryNotFound);
             }
             String dlgHelpFile = System.IO.Path.Combine(currentMCPath.ToString(), "HELP");
             dlgHelpFile = System.IO.Path.Combine(dlgHelpFile, _dialogHelpFile);

@@ -24,9 +24,9 @@ namespace Mastercam.AddIn
         public DialogCDefList(string listFile, int selectedCDType)
         {
             this.InitializeComponent();
-            this.Text = ResMgrCDC.GetResStr(1451);
-            this.colType.Text = ResMgrCDC.GetResStr(1453);
-            this.colPost.Text = ResMgrCDC.GetResStr(1454);
+            this.Text = ResMgrCDC.GetResStr(ResMgrCDC.IdsControlDefListDialogTitle);
+            this.colType.Text = ResMgrCDC.GetResStr(ResMgrCDC.IdsColumnHeadType);
+            this.colPost.Text = ResMgrCDC.GetResStr(ResMgrCDC.IdsColumnHeadPost);
             LoadListView(listFile, selectedCDType);
         }
 
@@ -125,7 +125,7 @@ namespace Mastercam.AddIn
             }
             catch (Exception ex)
             {
-                MessageBox.Show(listFile + "\n" + ex.Message, ResMgrCDC.GetResStr(1442), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(listFile + "\n" + ex.Message, ResMgrCDC.GetResStr(ResMgrCDC.IdsErrorLoadingListView), MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 

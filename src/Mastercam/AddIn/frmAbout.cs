@@ -14,9 +14,9 @@ namespace Mastercam.AddIn
         public frmAbout()
         {
             this.InitializeComponent();
-            this.Text = ResMgrCDC.GetResStr(1455);
-            this.lblProduct.Text = ResMgrCDC.GetResStr(1457);
-            this.lblCopyright.Text = ResMgrCDC.GetResStr(1456);
+            this.Text = ResMgrCDC.GetResStr(ResMgrCDC.IdsAbout);
+            this.lblProduct.Text = ResMgrCDC.GetResStr(ResMgrCDC.IdsControlDefinitionCompare);
+            this.lblCopyright.Text = ResMgrCDC.GetResStr(ResMgrCDC.IdsCopyright);
         }
 
         #region Windows Form Designer generated code

@@ -418,12 +418,12 @@ namespace Mastercam.AddIn
 			}
 			catch (DllNotFoundException)
 			{
-				MastercamInterop.ReportFatalChookDllProblem(1445);
+				MastercamInterop.ReportFatalChookDllProblem(ResMgrCDC.IdsErrorDllNotFound);
 				return;
 			}
 			catch (EntryPointNotFoundException)
 			{
-				MastercamInterop.ReportFatalChookDllProblem(1444);
+				MastercamInterop.ReportFatalChookDllProblem(ResMgrCDC.IdsErrorDLLEntryNotFound);
 				return;
 			}
 			// The help file is expected in the HELP folder under the current Mastercam directory.
@@ -499,7 +499,7 @@ namespace Mastercam.AddIn
 				if (this.tbxPSTName_Left.Text == "NONE" || this.tbxPSTName_Right.Text == "NONE")
 				{
 					Cursor.Current = Cursors.Default;
-					MessageBox.Show(ResMgrCDC.GetResStr(1452), ResMgrCDC.GetResStr(1460), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+					MessageBox.Show(ResMgrCDC.GetResStr(ResMgrCDC.IdsMsgNotMatchingType), ResMgrCDC.GetResStr(ResMgrCDC.IdsComparePostText), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 					return;
 				}
 			}
@@ -529,7 +529,7 @@ namespace Mastercam.AddIn
 			
 			Trace.Assert((paneName == "Left" || paneName == "Right"), "Improperly 'named' control called -> SelectFile()!");
 
-			this.ofdGetControlFile.Title = ResMgrCDC.GetResStr(1410);
+			this.ofdGetControlFile.Title = ResMgrCDC.GetResStr(ResMgrCDC.IdsOpenFileDialogTitle);
 
 			if (this.ofdGetControlFile.ShowDialog() != DialogResult.OK)
 				return;
@@ -538,7 +538,7 @@ namespace Mastercam.AddIn
 
 			if (!System.IO.File.Exists(c))
 			{
-				MessageBox.Show(c, ResMgrCDC.GetResStr(1446), MessageBoxButtons.OK, MessageBoxIcon.Error);
+				MessageBox.Show(c, ResMgrCDC.GetResStr(ResMgrCDC.IdsErrorFileOpen), MessageBoxButtons.OK, MessageBoxIcon.Error);
 				return;
 			}
 
@@ -564,11 +564,11 @@ namespace Mastercam.AddIn
 			}
 			catch (DllNotFoundException)
 			{
-				MastercamInterop.ReportFatalChookDllProblem(1445);
+				MastercamInterop.ReportFatalChookDllProblem(ResMgrCDC.IdsErrorDllNotFound);
 			}
 			catch (EntryPointNotFoundException)
 			{
-				MastercamInterop.ReportFatalChookDllProblem(1444);
+				MastercamInterop.ReportFatalChookDllProblem(ResMgrCDC.IdsErrorDLLEntryNotFound);
 			}
 			// When the native call fails or throws, the new, unfilled definition is returned
 			// rather than null. Null comes back only when the XML cannot be read.
@@ -827,7 +827,7 @@ namespace Mastercam.AddIn
 						{
 							this.btnDoCompare.Enabled = true;
 							this.statusLabel_Left.TextAlign = ContentAlignment.MiddleLeft;
-							this.statusLabel_Left.Text = ResMgrCDC.GetResStr(1425);
+							this.statusLabel_Left.Text = ResMgrCDC.GetResStr(ResMgrCDC.IdsStatusBarPanelDoCompare);
 							this.statusLabel_Right.Text = "";
 						}
 						else
@@ -865,7 +865,7 @@ namespace Mastercam.AddIn
 			// Searches nested controls, since the text boxes sit inside split container panels.
 			// Exactly one match is expected.
 			System.Windows.Forms.Control[] controlList =  this.Controls.Find(ctrlName, true);
-			Trace.Assert(controlList.Length == 1, string.Format(ResMgrCDC.GetResStr(1447), ctrlName));
+			Trace.Assert(controlList.Length == 1, string.Format(ResMgrCDC.GetResStr(ResMgrCDC.IdsErrorFileNotExists), ctrlName));
 			
 			return controlList[0];
 		}
@@ -889,7 +889,7 @@ namespace Mastercam.AddIn
 
 		private void miHelp_Click(object sender, System.EventArgs e)
 		{
-			MessageBox.Show(ResMgrCDC.GetResStr(1459), ResMgrCDC.GetResStr(1458));
+			MessageBox.Show(ResMgrCDC.GetResStr(ResMgrCDC.IdsMsgHelp), ResMgrCDC.GetResStr(ResMgrCDC.IdsHelpContent));
 		}
 
 		private void mmAbout_Click(object sender, System.EventArgs e)
@@ -1048,7 +1048,7 @@ namespace Mastercam.AddIn
 			// The status text is 1-based: listIndex 0 of 5 items shows as 1 and 5.
 			statusLabel_Left.Text = 
 				string.Format(
-				ResMgrCDC.GetResStr(1427), 
+				ResMgrCDC.GetResStr(ResMgrCDC.IdsStatusBarPanelDiffCounter), 
 				(this.diffNodes.listIndex+1).ToString("G"), 
 				this.diffNodes.ItemCount().ToString("G")); 
 
@@ -1420,7 +1420,7 @@ namespace Mastercam.AddIn
 				this.tbxCDType_Left.BackColor = Color.Red;
 				this.tbxCDType_Right.BackColor = Color.Red;
 				if (showMessage)
-					MessageBox.Show(ResMgrCDC.GetResStr(1441), ResMgrCDC.GetResStr(1440), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+					MessageBox.Show(ResMgrCDC.GetResStr(ResMgrCDC.IdsErrorControlDefTypeMismatch), ResMgrCDC.GetResStr(ResMgrCDC.IdsError), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 				this.tbxCDType_Left.BackColor = old;
 				this.tbxCDType_Right.BackColor = old;
 				return false;
@@ -1528,7 +1528,7 @@ namespace Mastercam.AddIn
 
 			if (currentCDef.ControlFilename == null || currentCDef.PSTname == null )
 			{
-				MessageBox.Show(string.Format(ResMgrCDC.GetResStr(1443), currentTreeViewCD.theXML_FileName, currentCDef.ControlFilename, currentCDef.PSTname), ResMgrCDC.GetResStr(1440), MessageBoxButtons.OK, MessageBoxIcon.Error);
+				MessageBox.Show(string.Format(ResMgrCDC.GetResStr(ResMgrCDC.IdsErrorCreateXML), currentTreeViewCD.theXML_FileName, currentCDef.ControlFilename, currentCDef.PSTname), ResMgrCDC.GetResStr(ResMgrCDC.IdsError), MessageBoxButtons.OK, MessageBoxIcon.Error);
 				return false;
 			}
 			Cursor.Current = Cursors.WaitCursor;
@@ -1558,11 +1558,11 @@ namespace Mastercam.AddIn
 			}
 			MessageBox.Show(
 				string.Format(
-				ResMgrCDC.GetResStr(1443),
+				ResMgrCDC.GetResStr(ResMgrCDC.IdsErrorCreateXML),
 				currentTreeViewCD.theXML_FileName,
 				currentCDef.ControlFilename,
 				currentCDef.PSTname),
-				ResMgrCDC.GetResStr(1440), 
+				ResMgrCDC.GetResStr(ResMgrCDC.IdsError), 
 				MessageBoxButtons.OK, MessageBoxIcon.Error);
 			return false;
 		}
@@ -1591,14 +1591,14 @@ namespace Mastercam.AddIn
 			if (TextDiff)
 			{
 				this.bFilesEqual = false;
-				statusLabel_Left.Text = ResMgrCDC.GetResStr(1423);
+				statusLabel_Left.Text = ResMgrCDC.GetResStr(ResMgrCDC.IdsStatusBarPanelDifferent);
 				this.btnShowAllDiff.Enabled = true;  
 				this.btnGoNextDiff.Enabled = true;
 			}
 			else
 			{
 				this.bFilesEqual = true;
-				statusLabel_Left.Text = ResMgrCDC.GetResStr(1424);
+				statusLabel_Left.Text = ResMgrCDC.GetResStr(ResMgrCDC.IdsStatusBarPanelIdentical);
 				this.btnShowAllDiff.Enabled = false;
 			}
 
@@ -1606,7 +1606,7 @@ namespace Mastercam.AddIn
 			TreeView_Expand(this.treeView_Right, this.treeView_Right.Nodes[0]);
 
 			if (diffNodes.ItemCount() > 0)
-				statusLabel_Left.Text = string.Format(ResMgrCDC.GetResStr(1426), diffNodes.ItemCount().ToString("G"));
+				statusLabel_Left.Text = string.Format(ResMgrCDC.GetResStr(ResMgrCDC.IdsStatusBarPanelDiffCountTotal), diffNodes.ItemCount().ToString("G"));
 
 			return true;
 		}
@@ -1760,10 +1760,10 @@ namespace Mastercam.AddIn
 		{
 			MessageBox.Show(
 				string.Format(
-				ResMgrCDC.GetResStr(1450),
+				ResMgrCDC.GetResStr(ResMgrCDC.IdsMsgLoadingXML),
 				fileNameXML,
 				error),
-				ResMgrCDC.GetResStr(1439),
+				ResMgrCDC.GetResStr(ResMgrCDC.IdsErrorFatal),
 				MessageBoxButtons.OK, MessageBoxIcon.Error);
 		}
 
@@ -1893,14 +1893,14 @@ namespace Mastercam.AddIn
 					// same values.
 					if (xNode == null || childTreeNode == null)
 					{
-						string controlName				 = ResMgrCDC.GetResStr(1479);
-						string treeName					 = ResMgrCDC.GetResStr(1479);
+						string controlName				 = ResMgrCDC.GetResStr(ResMgrCDC.IdsAddNodeNull);
+						string treeName					 = ResMgrCDC.GetResStr(ResMgrCDC.IdsAddNodeNull);
 						if (xNode != null)
 							controlName					 = xNode.InnerText.Trim(); 
 						if (childTreeNode != null)
 							treeName						 = childTreeNode.FullPath;
 
-						MessageBox.Show(string.Format(ResMgrCDC.GetResStr(1480), controlName, treeName), ResMgrCDC.GetResStr(1481), MessageBoxButtons.OK, MessageBoxIcon.Error);
+						MessageBox.Show(string.Format(ResMgrCDC.GetResStr(ResMgrCDC.IdsXmlTextNodeCondition), controlName, treeName), ResMgrCDC.GetResStr(ResMgrCDC.IdsAddNodeFatalError), MessageBoxButtons.OK, MessageBoxIcon.Error);
 					}
 					AddNode(xNode, childTreeNode);
 				}
@@ -1993,14 +1993,14 @@ namespace Mastercam.AddIn
  
 			//now its time to populate 
 			//--------------------
-			statusLabel_Left.Text = ResMgrCDC.GetResStr(1422);
+			statusLabel_Left.Text = ResMgrCDC.GetResStr(ResMgrCDC.IdsStatusBarPanelSelectfile);
 			statusLabel_Right.Text = statusLabel_Left.Text;
 
-			this.Text = ResMgrCDC.GetResStr(1408);
+			this.Text = ResMgrCDC.GetResStr(ResMgrCDC.IdsMainformTitle);
 			
 			//Set the 'Dialog' Properties
-			this.ofdGetControlFile.Title = ResMgrCDC.GetResStr(1410);			
-			this.ofdGetControlFile.Filter = ResMgrCDC.GetResStr(1469);
+			this.ofdGetControlFile.Title = ResMgrCDC.GetResStr(ResMgrCDC.IdsOpenFileDialogTitle);			
+			this.ofdGetControlFile.Filter = ResMgrCDC.GetResStr(ResMgrCDC.IdsFileFilter);
 
 			// Uses the built-in filter when the resource string is empty or blank.
 			if (string.IsNullOrWhiteSpace(this.ofdGetControlFile.Filter))
@@ -2010,7 +2010,7 @@ namespace Mastercam.AddIn
 												"Router Machine (*.MCAM-RMD)|*.mcam-rmd|" +
 												"Wire Machine (*.MCAM-WMD)|*.mcam-wmd";
 
-			cbComparePostText.Text = ResMgrCDC.GetResStr(1460);
+			cbComparePostText.Text = ResMgrCDC.GetResStr(ResMgrCDC.IdsComparePostText);
 			LoadToolTipText();
 			LoadMenuText();
 			this.splitContainerTop.SplitterDistance += 1; //the 1st time, the 'SplitterDistance' doesn't get 'Sized'?
@@ -2023,30 +2023,30 @@ namespace Mastercam.AddIn
 		/// </summary>
 		public void LoadToolTipText()
 		{
-			toolTips.SetToolTip(this.btnGoPriorDiff, ResMgrCDC.GetResStr(1412));
-			toolTips.SetToolTip(this.btnGoNextDiff, ResMgrCDC.GetResStr(1413));
-			toolTips.SetToolTip(this.btnDoCompare, ResMgrCDC.GetResStr(1411));
-			toolTips.SetToolTip(this.btnFileOpen_Left, ResMgrCDC.GetResStr(1417));
-			toolTips.SetToolTip(this.btnFileOpen_Right, ResMgrCDC.GetResStr(1418));
-			toolTips.SetToolTip(this.btnCollapse, ResMgrCDC.GetResStr(1414));
-			toolTips.SetToolTip(this.btnExpand, ResMgrCDC.GetResStr(1416));
-			toolTips.SetToolTip(this.btnShowAllDiff, ResMgrCDC.GetResStr(1415));
-			toolTips.SetToolTip(this.tbxControlFileName_Left, ResMgrCDC.GetResStr(1419));
-			toolTips.SetToolTip(this.tbxControlFileName_Right, ResMgrCDC.GetResStr(1419));
-			toolTips.SetToolTip(this.tbxCDType_Left, ResMgrCDC.GetResStr(1420));
-			toolTips.SetToolTip(this.tbxCDType_Right, ResMgrCDC.GetResStr(1420));
-			toolTips.SetToolTip(this.tbxPSTName_Left, ResMgrCDC.GetResStr(1421));
-			toolTips.SetToolTip(this.tbxPSTName_Right, ResMgrCDC.GetResStr(1421));
+			toolTips.SetToolTip(this.btnGoPriorDiff, ResMgrCDC.GetResStr(ResMgrCDC.IdsBtnPriorDiffTooltip));
+			toolTips.SetToolTip(this.btnGoNextDiff, ResMgrCDC.GetResStr(ResMgrCDC.IdsBtnNextDiffTooltip));
+			toolTips.SetToolTip(this.btnDoCompare, ResMgrCDC.GetResStr(ResMgrCDC.IdsBtnDoCompareTooltip));
+			toolTips.SetToolTip(this.btnFileOpen_Left, ResMgrCDC.GetResStr(ResMgrCDC.IdsBtnFileLeftTooltip));
+			toolTips.SetToolTip(this.btnFileOpen_Right, ResMgrCDC.GetResStr(ResMgrCDC.IdsBtnFileRightTooltip));
+			toolTips.SetToolTip(this.btnCollapse, ResMgrCDC.GetResStr(ResMgrCDC.IdsBtnCollapseTooltip));
+			toolTips.SetToolTip(this.btnExpand, ResMgrCDC.GetResStr(ResMgrCDC.IdsBtnExpandTooltip));
+			toolTips.SetToolTip(this.btnShowAllDiff, ResMgrCDC.GetResStr(ResMgrCDC.IdsBtnShowAllDiffTooltip));
+			toolTips.SetToolTip(this.tbxControlFileName_Left, ResMgrCDC.GetResStr(ResMgrCDC.IdsTextBoxControlFileNameTooltip));
+			toolTips.SetToolTip(this.tbxControlFileName_Right, ResMgrCDC.GetResStr(ResMgrCDC.IdsTextBoxControlFileNameTooltip));
+			toolTips.SetToolTip(this.tbxCDType_Left, ResMgrCDC.GetResStr(ResMgrCDC.IdsTextBoxControlDefTypeTooltip));
+			toolTips.SetToolTip(this.tbxCDType_Right, ResMgrCDC.GetResStr(ResMgrCDC.IdsTextBoxControlDefTypeTooltip));
+			toolTips.SetToolTip(this.tbxPSTName_Left, ResMgrCDC.GetResStr(ResMgrCDC.IdsTextBoxPostNameTooltip));
+			toolTips.SetToolTip(this.tbxPSTName_Right, ResMgrCDC.GetResStr(ResMgrCDC.IdsTextBoxPostNameTooltip));
 		}
 		/// <summary>
 		/// load the text of the menu items
 		/// </summary>
 		public void LoadMenuText()
 		{
-			this.setttingsToolStripMenuItem.Text		= ResMgrCDC.GetResStr(1430);
-			this.configurationToolStripMenuItem.Text	= ResMgrCDC.GetResStr(1431);
-			this.aboutToolStripMenuItem.Text			= ResMgrCDC.GetResStr(1434);
-			this.miExpandPage.Text      				= ResMgrCDC.GetResStr(1435);
+			this.setttingsToolStripMenuItem.Text		= ResMgrCDC.GetResStr(ResMgrCDC.IdsMainMenuSettings);
+			this.configurationToolStripMenuItem.Text	= ResMgrCDC.GetResStr(ResMgrCDC.IdsMenuItemConfiguration);
+			this.aboutToolStripMenuItem.Text			= ResMgrCDC.GetResStr(ResMgrCDC.IdsMenuItemAbout);
+			this.miExpandPage.Text      				= ResMgrCDC.GetResStr(ResMgrCDC.IdsMenuItemExpandPage);
 		}
 
 		private void btnDoCompare_Paint(object sender, PaintEventArgs e)
