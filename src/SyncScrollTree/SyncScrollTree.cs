@@ -21,14 +21,13 @@ namespace SyncScrollTree {
             // The base runs first, so the scroll bar already holds the new position when it is
             // read below.
             base.WndProc(ref m);
-            if (m.Msg == 0x115 || m.Msg == 0x114) {
-                //WM_HSCROLL || WM_VSCROLL, raised with the bar they move
-                RaiseScrollEvent(m.HWnd, m.Msg == 0x114 ? NativeMethods.SB_HORZ : NativeMethods.SB_VERT);
+            if (m.Msg == NativeMethods.WM_VSCROLL || m.Msg == NativeMethods.WM_HSCROLL) {
+                // Each is raised with the bar it moves.
+                RaiseScrollEvent(m.HWnd, m.Msg == NativeMethods.WM_HSCROLL ? NativeMethods.SB_HORZ : NativeMethods.SB_VERT);
             }
             // These pass -1 as the bar. Since -1 is not SB_HORZ, the vertical bar is read and the
             // receiving tree scrolls vertically.
-            if (m.Msg == 0x00E9 || m.Msg == 0x020A) {
-                //SBM_SETSCROLLINFO || WM_MOUSEWHEEL
+            if (m.Msg == NativeMethods.SBM_SETSCROLLINFO || m.Msg == NativeMethods.WM_MOUSEWHEEL) {
                 RaiseScrollEvent(m.HWnd, -1);
             }
         }

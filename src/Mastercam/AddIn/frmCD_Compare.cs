@@ -1958,7 +1958,7 @@ namespace Mastercam.AddIn
 			}			
 			catch (Exception e)
 			{
-				EventManager.LogEvent((MessageSeverityType)2, strFilePath, e.Message);
+				EventManager.LogEvent(MessageSeverityType.Error, strFilePath, e.Message);
 				MessageBox.Show(e.Message);
 				bRetVal = false;
 			}
