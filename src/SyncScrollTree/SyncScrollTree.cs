@@ -55,14 +55,13 @@ namespace SyncScrollTree {
             structSI.fMask = NativeMethods.SIF_ALL;
             // GetScrollInfo needs cbSize set to the struct size before the call.
             structSI.cbSize = Marshal.SizeOf(structSI);
-            int retval = 0;
 
             //Get the scroll info
             if (sb == NativeMethods.SB_HORZ) {
-                retval = NativeMethods.GetScrollInfo(handle, NativeMethods.SB_HORZ,
+                NativeMethods.GetScrollInfo(handle, NativeMethods.SB_HORZ,
                     ref structSI);
             } else {
-                retval = NativeMethods.GetScrollInfo(handle, NativeMethods.SB_VERT,
+                NativeMethods.GetScrollInfo(handle, NativeMethods.SB_VERT,
                    ref structSI);
             }
 
@@ -91,8 +90,6 @@ namespace SyncScrollTree {
             tmp.fMask = NativeMethods.SIF_ALL;
             tmp.cbSize = Marshal.SizeOf(tmp);
 
-            int x = 0;
-            int error = 0;
             // In both branches wParam packs SB_THUMBTRACK in the low word and the position in the
             // high word. For nPos 3 that is 5 + 3 * 65536 = 196613.
             if (e.ScrollBarOrientation == NativeMethods.SB_HORZ) {
@@ -105,10 +102,10 @@ namespace SyncScrollTree {
                     return;
 
                 //Set it to the new value
-                error = NativeMethods.SetScrollInfo(this.Handle.ToInt32(), NativeMethods.SB_HORZ, ref si, true);
+                NativeMethods.SetScrollInfo(this.Handle.ToInt32(), NativeMethods.SB_HORZ, ref si, true);
 
                 //Cause the control to re-render itself.
-                x = NativeMethods.SendMessageLong(this.Handle.ToInt32(), NativeMethods.WM_HSCROLL,
+                NativeMethods.SendMessageLong(this.Handle.ToInt32(), NativeMethods.WM_HSCROLL,
                     NativeMethods.SB_THUMBTRACK + 65536 * si.nPos, 0);
                 return;
             }
@@ -120,11 +117,11 @@ namespace SyncScrollTree {
             //then SetScrollInfo will not provoke the required WM_HSCROLL / WM_VSCROLL
             //event, so don't do it.
             if (tmp.nPos != si.nPos) {
-                error = NativeMethods.SetScrollInfo(this.Handle.ToInt32(), NativeMethods.SB_VERT, ref si, true);
+                NativeMethods.SetScrollInfo(this.Handle.ToInt32(), NativeMethods.SB_VERT, ref si, true);
 
 
                 //Cause the control to re-render itself.
-                x = NativeMethods.SendMessageLong(this.Handle.ToInt32(), NativeMethods.WM_VSCROLL,
+                NativeMethods.SendMessageLong(this.Handle.ToInt32(), NativeMethods.WM_VSCROLL,
                     NativeMethods.SB_THUMBTRACK + 65536 * si.nPos, 0);
             }
         }

@@ -333,7 +333,7 @@ namespace Mastercam.AddIn
 
         private void btnOK_Click(object sender, System.EventArgs e) {
 
-			bool results = SaveConfig();
+			SaveConfig();
 			// The form is closed whether or not the save succeeded.
 			Close();
 		}

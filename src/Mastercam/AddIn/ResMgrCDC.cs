@@ -111,7 +111,7 @@ namespace Mastercam.AddIn
             ResString.Length = 0;
             // The success flag is not checked, so a failed lookup returns whatever the buffer
             // holds, which may be empty.
-            bool suc = MastercamInterop.GetResStr(dll, ids, ResString);
+            MastercamInterop.GetResStr(dll, ids, ResString);
 
             return ResString.ToString();
         }

@@ -542,7 +542,7 @@ namespace Mastercam.AddIn
 				return;
 			}
 
-			bool loadFile = this.LoadFile(c, paneName);
+			this.LoadFile(c, paneName);
 			this.InitializeTreeViewContextMenus(paneName);
 		}
 
@@ -622,10 +622,7 @@ namespace Mastercam.AddIn
 			// No definitions, or an exception from the native call, returns null. More than one
 			// opens the chooser. Exactly one is read straight from the XML.
 			if (iNbr < 1)
-			{
-				thisCDef = null;
-				return thisCDef;
-			}
+				return null;
 			if (iNbr > 1)
 			{
 				ListViewItem lviSelected = null;
@@ -1933,9 +1930,6 @@ namespace Mastercam.AddIn
 		/// <returns>bool</returns>
 		private bool CheckDLLs()
 		{
-			//------------------------------------
-			string cdDataDLL = "CDC.DLL";
-			//-----------------------------------
 			StringBuilder strCHookDir = new StringBuilder(260);
 			try
 			{
@@ -1950,7 +1944,7 @@ namespace Mastercam.AddIn
 			bool bRetVal = false;
 			//-------------------------------------------
 			string strFilePath = "CD_CompareRes.DLL";
-			string strFilePath_ = Check_ResDLL(strFilePath);
+			Check_ResDLL(strFilePath);
 			try
 			{
 				// Startup fails if the resource DLLs do not initialise or the call throws.
