@@ -739,13 +739,10 @@ namespace Mastercam.AddIn
 			// loads, isLoaded is not set on the new object.
 			if (_CDefStruct != null && File.Exists(_CDefStruct.ControlFilename))
 			{
-				//#################################################
-				//IMPLEMENT MULTIPLE TREE_VIEWS -- ASSIGN TO PROPER CONTROLS
 				if (currentPane == TreeViewPane.Left)
 					treeView_Left.theCDef = _CDefStruct;
 				else
 					treeView_Right.theCDef = _CDefStruct;
-				//#################################################
 			}
 			else
 			{
@@ -1507,8 +1504,6 @@ namespace Mastercam.AddIn
 		/// <returns>bool</returns>
 		private bool CreateXMLFile(TreeViewPane pane)
 		{
-			//#################################################
-			//IMPLEMENT MULTIPLE TREE_VIEWS -- ASSIGN TO PROPER CONTROLS
 			CTreeView_CD currentTreeViewCD = null;
 			ControlDefinition currentCDef = null;
 			if (pane == TreeViewPane.Left)
@@ -1521,7 +1516,6 @@ namespace Mastercam.AddIn
 				currentCDef = treeView_Right.theCDef;
 				currentTreeViewCD = this.treeView_Right.theCTreeView_CD;
 			}
-			//#################################################
 
 			if (currentCDef.ControlFilename == null || currentCDef.PSTname == null )
 			{
